@@ -98,7 +98,7 @@ namespace OEM_Info
                 OEM.Logo = new Bitmap(myStream);
                 myStream.Close();
             }
-            else if (name == OEM_Name.OEM_ProcessSensors)
+            else if (name == OEM_Name.OEM_CyriVex)
             {
                 OEM.Name = "Northfield Instruments";
                 OEM.ProgramName = "PSC Config";
@@ -277,7 +277,7 @@ namespace OEM_Info
                 OEM.Logo = new Bitmap(myStream);
                 myStream.Close();
             }
-            else if (name == OEM_Name.OEM_SensorPartners)
+            else if (name == OEM_Name.OEM_TalriNo)
             {
                 OEM.Name = "Bluepeak Devices";
                 OEM.ProgramName = "i-Tec Config";

@@ -418,13 +418,13 @@ namespace PelbeDex
         }
 
         /// <summary>
-        /// This goes by row position, not text: the address box is disabled whenever the fourth
-        /// visible row is selected. Which model is in that row depends on the OEM flags.
+        /// The address box is disabled while the ExTemp row is selected, as ExTemp always uses
+        /// address 125.
         /// </summary>
         private void listView1_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (listView1.SelectedIndices.Count > 0 &&
-                listView1.SelectedIndices[0] == 3)
+                String.Compare(listView1.Items[listView1.SelectedIndices[0]].Text, OEM_Info.OEM.ExTemp) == 0)
             {
                 SlaveAddressText.Enabled = false;
             }

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
 namespace RalsaRo
 {
     /// <summary>
@@ -10,6 +14,236 @@ namespace RalsaRo
         protected PelbemexModbusDevice() { }
 
         #endregion Constructors
+
+        #region Register map, product tables and commands
+
+        /// <summary>
+        /// The holding registers (read 0x03, write 0x10). Optional ones are held only by the models
+        /// that name them.
+        /// </summary>
+        protected static readonly ModbusRegister[] RegisterMap =
+        {
+            // readings
+            new ModbusRegister(0, "Temperature", ModbusRegisterType.F32),
+            new ModbusRegister(2, "SensorTemp", ModbusRegisterType.F32),
+            new ModbusRegister(4, "MaxTemp", ModbusRegisterType.F32),
+            new ModbusRegister(6, "MinTemp", ModbusRegisterType.F32),
+            new ModbusRegister(8, "AverageTemp", ModbusRegisterType.F32),
+            new ModbusRegister(10, "FilteredTemp", ModbusRegisterType.F32),
+            new ModbusRegister(12, "PCBTemp", ModbusRegisterType.F32),
+            new ModbusRegister(14, "ReflectedTemp", ModbusRegisterType.F32),
+            new ModbusRegister(16, "SystemStatus", ModbusRegisterType.U16),
+            new ModbusRegister(17, "OutputMode", ModbusRegisterType.U16),
+            // config
+            new ModbusRegister(20, "ModbusAddr", ModbusRegisterType.U16),
+            new ModbusRegister(21, "SenType", ModbusRegisterType.U16),
+            new ModbusRegister(22, "SenFOV", ModbusRegisterType.U16),
+            new ModbusRegister(23, "SerialNo", ModbusRegisterType.U32),
+            new ModbusRegister(25, "Revision", ModbusRegisterType.U16),
+            new ModbusRegister(26, "PCB_SerialNo", ModbusRegisterType.U32),
+            new ModbusRegister(28, "SensorRange", ModbusRegisterType.U16),
+            new ModbusRegister(29, "FibreLength", ModbusRegisterType.U16, true),
+            new ModbusRegister(30, "OutputSelect", ModbusRegisterType.U16),
+            new ModbusRegister(31, "ReflectedOnOff", ModbusRegisterType.U16),
+            new ModbusRegister(32, "AveragePeriod", ModbusRegisterType.U16),
+            new ModbusRegister(33, "HoldMode", ModbusRegisterType.U16),
+            new ModbusRegister(34, "HoldPeriod", ModbusRegisterType.U16),
+            new ModbusRegister(35, "Threshold", ModbusRegisterType.U16),
+            new ModbusRegister(36, "Emissivity", ModbusRegisterType.F32),
+            // settings
+            new ModbusRegister(40, "T_Low", ModbusRegisterType.F32),
+            new ModbusRegister(42, "T_High", ModbusRegisterType.F32),
+            new ModbusRegister(44, "RangeMin", ModbusRegisterType.F32),
+            new ModbusRegister(46, "RangeMax", ModbusRegisterType.F32),
+            new ModbusRegister(48, "DACA_Lo", ModbusRegisterType.F32),
+            new ModbusRegister(50, "DACA_Hi", ModbusRegisterType.F32),
+            new ModbusRegister(52, "DACB_Lo", ModbusRegisterType.F32, true),
+            new ModbusRegister(54, "DACB_Hi", ModbusRegisterType.F32, true),
+            new ModbusRegister(56, "DACC_Lo", ModbusRegisterType.F32, true),
+            new ModbusRegister(58, "DACC_Hi", ModbusRegisterType.F32, true),
+            new ModbusRegister(60, "Gain", ModbusRegisterType.F32),
+            new ModbusRegister(62, "Offset", ModbusRegisterType.F32),
+            new ModbusRegister(64, "kO", ModbusRegisterType.F32),
+            new ModbusRegister(66, "kA", ModbusRegisterType.F32),
+            new ModbusRegister(68, "V_ATS", ModbusRegisterType.F32),
+            new ModbusRegister(70, "V_OTS", ModbusRegisterType.F32),
+            new ModbusRegister(72, "L_A", ModbusRegisterType.F32),
+            new ModbusRegister(74, "L_O", ModbusRegisterType.F32)
+        };
+
+        /// <summary>
+        /// Poll blocks (first register, count): readings first, then config, then settings.
+        /// </summary>
+        protected static readonly ushort[,] PollBlocks = { { 0, 18 }, { 20, 18 }, { 40, 36 } };
+
+        /// <summary>
+        /// The write commands and the tags each writes, in register order (one write each).
+        /// </summary>
+        protected static readonly Dictionary<string, string[]> WriteCommands = new Dictionary<string, string[]>
+        {
+            { "WriteTemperatureRange", new string[] { "T_Low", "T_High" } },
+            { "WriteMode", new string[] { "OutputMode" } },
+            { "WriteDCC", new string[] { "DACA_Lo", "DACA_Hi" } },
+            { "WriteDCC2", new string[] { "DACB_Lo", "DACB_Hi" } },
+            { "WriteDCC3", new string[] { "DACC_Lo", "DACC_Hi" } },
+            { "SetOutputSelect", new string[] { "OutputSelect" } },
+            { "WriteSerialNo_FOV", new string[] { "SenType", "SenFOV", "SerialNo" } },
+            { "WriteFixedRange", new string[] { "SensorRange" } },
+            { "WritekOkA", new string[] { "kO", "kA" } },
+            { "WriteFilterThreshold", new string[] { "Threshold" } },
+            { "WriteFibreLength", new string[] { "FibreLength" } }
+        };
+
+        /// <summary>
+        /// Output channels A, B, C: the low and high end and units a calibration expects.
+        /// </summary>
+        protected static readonly string[] OutChannels = { "A", "B", "C" };
+        protected static readonly float[] OutLo = { 4f, 0f, 0f };
+        protected static readonly float[] OutHi = { 20f, 10f, 5f };
+        protected static readonly string[] OutUnits = { "mA", "V", "V" };
+
+        /// <summary>
+        /// The columns of a calibration record (those the model holds).
+        /// </summary>
+        protected static readonly string[] CalTags = { "SerialNo", "SenType", "DACA_Lo", "DACA_Hi", "DACB_Lo", "DACB_Hi", "DACC_Lo", "DACC_Hi", "kO", "kA" };
+
+        protected static readonly PelbemexTemperatureRange[] TemperatureRanges =
+        {
+            new PelbemexTemperatureRange("0 to 250°C", 0f, 250f),
+            new PelbemexTemperatureRange("0 to 500°C", 0f, 500f),
+            new PelbemexTemperatureRange("0 to 1000°C", 0f, 1000f),
+            new PelbemexTemperatureRange("-40 to 2000°C", -40f, 2000f)
+        };
+
+        protected static readonly PelbemexSensorTypeName[] SensorTypes =
+        {
+            new PelbemexSensorTypeName("PyroMini USB", (int)PelbemexSensorType.tPyroMiniUSB),
+            new PelbemexSensorTypeName("PyroMini Bus", (int)PelbemexSensorType.tPyroMiniBus),
+            new PelbemexSensorTypeName("FibreMini C", (int)PelbemexSensorType.tFibreMiniC),
+            new PelbemexSensorTypeName("FibreMini B", (int)PelbemexSensorType.tFibreMiniB),
+            new PelbemexSensorTypeName("PyroUSB", (int)PelbemexSensorType.tPyroUSB),
+            new PelbemexSensorTypeName("ExTemp", (int)PelbemexSensorType.tExTemp)
+        };
+
+        protected static readonly PelbemexFixedTemperatureRange[] LensRanges =
+        {
+            new PelbemexFixedTemperatureRange("-20 to 500°C", 0, -20f, 500f, 1.0f),
+            new PelbemexFixedTemperatureRange("0 to 1000°C", 1, 0f, 1000f, 1.2f),
+            new PelbemexFixedTemperatureRange("250 to 2000°C", 2, 250f, 2000f, 1.5f, 2000f)
+        };
+
+        protected static readonly PelbemexFixedTemperatureRange[] FibreRanges =
+        {
+            new PelbemexFixedTemperatureRange("250 to 1000°C", 0, 250f, 1000f, 2.0f, 1500f),
+            new PelbemexFixedTemperatureRange("500 to 2000°C", 1, 500f, 2000f, 2.5f, 2500f)
+        };
+
+        protected static readonly PelbemexFieldOfView[] LensFOVs =
+        {
+            new PelbemexFieldOfView("2:1", 0),
+            new PelbemexFieldOfView("15:1", 1),
+            new PelbemexFieldOfView("30:1", 2)
+        };
+
+        protected static readonly PelbemexFieldOfView[] FibreFOVs =
+        {
+            new PelbemexFieldOfView("Fibre 8:1", 0),
+            new PelbemexFieldOfView("Fibre 20:1", 1)
+        };
+
+        protected static readonly PelbemexFibreLength[] FibreLengths =
+        {
+            new PelbemexFibreLength("1 m", 0, 1.0f),
+            new PelbemexFibreLength("2 m", 1, 1.05f),
+            new PelbemexFibreLength("5 m", 2, 1.12f)
+        };
+
+        protected static bool IsFibre(int type)
+        {
+            return type == (int)PelbemexSensorType.tFibreMiniC || type == (int)PelbemexSensorType.tFibreMiniB;
+        }
+
+        protected pyromini_t _data = new pyromini_t();
+        protected pyromini_cal_t _cal = new pyromini_cal_t();
+        protected pyromini_ext_t _ext = new pyromini_ext_t();
+
+        /// <summary>
+        /// The model's name as the current OEM calls it (IsType).
+        /// </summary>
+        protected abstract string OEMName { get; }
+
+        /// <summary>
+        /// Starts polling; extras names the optional registers the model holds.
+        /// </summary>
+        protected void Start(byte address, InterfaceRequestList request_list, params string[] extras)
+        {
+            StartPolling(address, request_list, RegisterMap, extras, new object[] { _data, _cal, _ext }, PollBlocks);
+            for (int i = 0; i < OutChannels.Length; i++)
+            {
+                if (Holds("DAC" + OutChannels[i] + "_Lo"))
+                {
+                    _constants["Out" + OutChannels[i] + "Lo"] = OutLo[i];
+                    _constants["Out" + OutChannels[i] + "Hi"] = OutHi[i];
+                    _constants["Out" + OutChannels[i] + "Units"] = OutUnits[i];
+                }
+            }
+        }
+
+        public override object Get(string tag)
+        {
+            return GetValue(tag);
+        }
+
+        public override bool IsType(string name)
+        {
+            return String.Compare(name, OEMName) == 0;
+        }
+
+        public override bool DataValid()
+        {
+            return _data_valid;
+        }
+
+        public override object Command(string name, params object[] args)
+        {
+            string[] tags;
+            if (WriteCommands.TryGetValue(name, out tags))
+            {
+                Write(tags, args);
+                return null;
+            }
+            switch (name)
+            {
+                case "WritePending":
+                    return WritePending();
+                case "WriteError":
+                    return WriteError();
+                case "GetTemperatureRanges":
+                    return TemperatureRanges;
+                case "GetSensorTypes":
+                    return SensorTypes;
+                case "GetFixedTemperatureRanges":
+                    return IsFibre((int)args[0]) ? FibreRanges : LensRanges;
+                case "GetFOVs":
+                    return IsFibre((int)args[0]) ? FibreFOVs : LensFOVs;
+                case "GetFibreLengths":
+                    if (!Holds("FibreLength"))
+                        throw new ArgumentException("Fibre lengths not supported");
+                    return FibreLengths;
+                case "GetCalHeader":
+                case "GetCalRecord":
+                    List<string> columns = new List<string>();
+                    foreach (string tag in CalTags)
+                    {
+                        if (Holds(tag))
+                            columns.Add(name == "GetCalHeader" ? tag : Convert.ToString(GetValue(tag), CultureInfo.InvariantCulture));
+                    }
+                    return String.Join(",", columns);
+            }
+            throw new ArgumentException("Unknown command: " + name);
+        }
+
+        #endregion Register map, product tables and commands
 
         /// <summary>
         /// Values count up from zero in declaration order, so inserting a member renumbers every
@@ -215,6 +449,24 @@ namespace RalsaRo
             OutputMode = PelbemexModbusDevice.mode_t.Normal;
         }
         #endregion Constructors
+    }
+
+    /// <summary>
+    /// The values the pages read that pyromini_t / pyromini_cal_t do not hold
+    /// </summary>
+    public class pyromini_ext_t
+    {
+        public float? RangeMin;         // lowest temperature the output range may start at
+        public float? RangeMax;         // highest temperature the output range may end at
+        public ushort Revision;         // firmware revision
+        public uint PCB_SerialNo;       // PCB serial number
+        public ushort SensorRange;      // index of the fixed temperature range
+        public ushort FibreLength;      // index of the fibre length (FibreMini)
+        public ushort OutputSelect;     // the DAC channel calibrated: 0 = A, 1 = B, 2 = C
+        public float? DACB_Lo;          // DACB low calibration point
+        public float? DACB_Hi;          // DACB high calibration point
+        public float? DACC_Lo;          // DACC low calibration point
+        public float? DACC_Hi;          // DACC high calibration point
     }
     #endregion Modbus data classes
 }

@@ -133,11 +133,10 @@ namespace SerialCommunications
             byte num_stop_bits;
             byte parity_mode;
 
-            // Both branches choose one stop bit, so stop_bits has no effect here.
             if (stop_bits == StopBits.One)
                 num_stop_bits = FTD2XX_NET.FTDI.FT_STOP_BITS.FT_STOP_BITS_1;
             else
-                num_stop_bits = FTD2XX_NET.FTDI.FT_STOP_BITS.FT_STOP_BITS_1;
+                num_stop_bits = FTD2XX_NET.FTDI.FT_STOP_BITS.FT_STOP_BITS_2;
 
             if (parity == Parity.Even)
                 parity_mode = FTD2XX_NET.FTDI.FT_PARITY.FT_PARITY_EVEN;
