@@ -18,6 +18,7 @@ namespace PelbeDex
         private System.Windows.Forms.Label PortLabel;
         private System.Windows.Forms.ComboBox PortCombo;
         private BitmapButton AddButton;
+        private System.Windows.Forms.Label AddLabel;
         private System.Windows.Forms.ListBox DeviceList;
         private BitmapButton SettingsButton;
         private System.Windows.Forms.Label SettingsLabel;
@@ -254,6 +255,7 @@ namespace PelbeDex
             this.PortLabel = new System.Windows.Forms.Label();
             this.PortCombo = new System.Windows.Forms.ComboBox();
             this.AddButton = new PelbeDex.BitmapButton();
+            this.AddLabel = new System.Windows.Forms.Label();
             this.DeviceList = new System.Windows.Forms.ListBox();
             this.SettingsButton = new PelbeDex.BitmapButton();
             this.SettingsLabel = new System.Windows.Forms.Label();
@@ -305,15 +307,26 @@ namespace PelbeDex
             this.AddButton.TabIndex = 1;
             this.AddButton.Click += new System.EventHandler(this.AddButton_Click);
             // 
+            // AddLabel
+            // 
+            this.AddLabel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.AddLabel.ForeColor = System.Drawing.Color.White;
+            this.AddLabel.Location = new System.Drawing.Point(530, 88);
+            this.AddLabel.Name = "AddLabel";
+            this.AddLabel.Size = new System.Drawing.Size(120, 20);
+            this.AddLabel.TabIndex = 15;
+            this.AddLabel.Text = "Add sensor";
+            this.AddLabel.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            // 
             // DeviceList
             // 
             this.DeviceList.BackColor = System.Drawing.Color.Black;
             this.DeviceList.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.DeviceList.Font = new System.Drawing.Font("Arial", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.DeviceList.ForeColor = System.Drawing.Color.White;
-            this.DeviceList.Location = new System.Drawing.Point(12, 100);
+            this.DeviceList.Location = new System.Drawing.Point(12, 116);
             this.DeviceList.Name = "DeviceList";
-            this.DeviceList.Size = new System.Drawing.Size(616, 280);
+            this.DeviceList.Size = new System.Drawing.Size(616, 264);
             this.DeviceList.TabIndex = 2;
             // 
             // SettingsButton
@@ -400,6 +413,7 @@ namespace PelbeDex
             this.Controls.Add(this.SettingsLabel);
             this.Controls.Add(this.SettingsButton);
             this.Controls.Add(this.DeviceList);
+            this.Controls.Add(this.AddLabel);
             this.Controls.Add(this.AddButton);
             this.Controls.Add(this.PortCombo);
             this.Controls.Add(this.PortLabel);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -66,7 +67,14 @@ namespace PelbeDex.Tests
     {
         private PtyPair _pair;
         private Process _sensor;
+        private List<string> _lines = new List<string>();
         public string Port;
+
+        // The stand-in's output so far, one line a request, e.g. "address 1 fn 10 reg 48 count 4 -> wrote [...]"
+        public string[] Lines
+        {
+            get { lock (_lines) return _lines.ToArray(); }
+        }
 
         public StandInSensor(byte address = 1, string registers = null)
         {
@@ -77,7 +85,12 @@ namespace PelbeDex.Tests
             _pair = new PtyPair();
             Port = _pair.ProgramEnd;
             _sensor = StandIn.Start("python3", "\"" + script + "\" --port " + _pair.OtherEnd + " --address " + address + " --registers \"" + registers + "\"",
-                (s, e) => { if (e.Data != null && e.Data.StartsWith("sensor on")) up.Set(); else if (e.Data != null) error = e.Data; });
+                (s, e) =>
+                {
+                    if (e.Data != null)
+                        lock (_lines) _lines.Add(e.Data);
+                    if (e.Data != null && e.Data.StartsWith("sensor on")) up.Set(); else if (e.Data != null) error = e.Data;
+                });
             for (int i = 0; i < 1000 && !_sensor.HasExited; i++)
                 if (up.WaitOne(10))
                     break;

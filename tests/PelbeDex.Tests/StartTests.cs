@@ -1,0 +1,262 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using RalsaRo;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace PelbeDex.Tests
+{
+    // The program as a user drives it: a real MainForm, its SensorList and pages, the stand-in on a pty.
+    [Collection("OEM")]
+    public class StartTests
+    {
+        [Fact]
+        public void AddSensor_ListsTheNewSensorWithItsTemperature()
+        {
+            using (StandInSensor sensor = new StandInSensor())
+            using (App p = new App(sensor.Port))
+            {
+                Form list = p.OpenSensorList();
+                Call(list, "ApplyButton_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "Add sensor: Select a sensor" }, p.Messages);
+                Assert.Empty(p.Devices);
+
+                p.Add(list, OEM_Info.OEM.PyroMini);
+                ListBox lines = (ListBox)Get(p.Form, "DeviceList");
+                Assert.True(Pump(() => ((string)lines.Items[0]).Contains("23.5")), (string)lines.Items[0]);
+                Assert.Equal("OS-MINI (1):  23.5°C", (string)lines.Items[0]);
+                Assert.Single(p.Messages);
+            }
+        }
+
+        [Fact]
+        public void AddSensor_WithNothingOnThePort_SaysNotRespondingAndAddsNothing()
+        {
+            using (PtyPair pair = new PtyPair())
+            using (App p = new App(pair.ProgramEnd))
+            {
+                Form list = p.OpenSensorList();
+                Select(list, OEM_Info.OEM.PyroMini);
+                Call(list, "ApplyButton_Click", null, EventArgs.Empty);
+
+                Assert.True(Pump(() => p.Messages.Length > 0));
+                Assert.Equal(new[] { OEM_Info.OEM.ProgramName + ": Device is not responding!" }, p.Messages);
+                Assert.Empty(p.Devices);
+                Assert.Null(Get(p.Form, "_ports"));
+            }
+        }
+
+        [Fact]
+        public void Output420Page_WritesTheNewRangeToAnExTemp()
+        {
+            using (StandInSensor sensor = new StandInSensor(125))
+            using (App p = new App(sensor.Port))
+            {
+                p.Add(p.OpenSensorList(), OEM_Info.OEM.ExTemp);
+                p.Form.ChangePage(PageListItem.P_Settings);
+                Call(p.Page, "OutputButton_Click", null, EventArgs.Empty);
+                MiddleClass page = p.Page;
+                Assert.IsType<Panel_4to20mA>(page);
+
+                ComboBox ranges = (ComboBox)Get(page, "TempRangeCombo");
+                ranges.SelectedIndex = ranges.Items.Count - 1;    // Custom
+                ((TextBox)Get(page, "TempLoText")).Text = "100.0";
+                ((TextBox)Get(page, "TempHiText")).Text = "900.0";
+                Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+
+                Assert.True(Pump(() => p.Page is Panel_Settings && p.Pages.Count == 1));
+                // 100f = 0x42C80000, 900f = 0x44610000
+                Assert.True(Pump(() => sensor.Lines.Contains("address 125 fn 10 reg 40 count 4 -> wrote [17096, 0, 17505, 0]")), String.Join("\n", sensor.Lines));
+                Assert.Empty(p.Messages);
+            }
+        }
+
+        [Fact]
+        public void DACPage_WritesDACAAndRecordsTheCalibration()
+        {
+            FieldInfo recorder = typeof(MainForm).Assembly.GetType("PelbeDex.CalibrationRecorder").GetField("_FileName", BindingFlags.NonPublic | BindingFlags.Static);
+            recorder.SetValue(null, null);
+            using (StandInSensor sensor = new StandInSensor())
+            using (App p = new App(sensor.Port))
+            {
+                p.Add(p.OpenSensorList(), OEM_Info.OEM.PyroMini);
+                Call(p.Form, "DACButton_Click", null, EventArgs.Empty);
+                MiddleClass page = p.Page;
+                ((TextBox)Get(page, "DACLoText")).Text = "0.25";
+                ((TextBox)Get(page, "DACHiText")).Text = "0.75";
+                Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+                Timer timer = (Timer)Get(page, "timer1");
+                Assert.True(timer.Enabled);
+                Assert.True(Pump(() => !timer.Enabled));
+
+                // 0.25f = 0x3E800000, 0.75f = 0x3F400000
+                Assert.True(Pump(() => sensor.Lines.Contains("address 1 fn 10 reg 48 count 4 -> wrote [16000, 0, 16192, 0]")), String.Join("\n", sensor.Lines));
+                string file = (string)recorder.GetValue(null);
+                Assert.NotNull(file);
+                try
+                {
+                    string[] lines = File.ReadAllLines(file);
+                    Assert.Contains("SerialNo,SenType,DACA_Lo,DACA_Hi,kO,kA", lines);
+                    Assert.Equal("123456,17,0.25,0.75,1.2,1.2", lines.Last());
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+                Assert.Empty(p.Messages);
+            }
+        }
+
+        [Fact]
+        public void SerialNoPage_WritesSerialNumberTypeAndFOVThenFinishes()
+        {
+            using (StandInSensor sensor = new StandInSensor())
+            using (App p = new App(sensor.Port))
+            {
+                p.Add(p.OpenSensorList(), OEM_Info.OEM.PyroMini);
+                Call(p.Form, "SerialNoButton_Click", null, EventArgs.Empty);
+                MiddleClass page = p.Page;
+                ((TextBox)Get(page, "SerialNoText")).Text = "654321";
+                ((ComboBox)Get(page, "FOVCombo")).SelectedIndex = 2;    // 30:1
+                Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+
+                Assert.True(Pump(() => p.Pages.Count == 0));
+                // SenType 17 (PyroMini Bus, as read), FOV 2, serial number 654321 = 0x0009FBF1
+                Assert.True(Pump(() => sensor.Lines.Contains("address 1 fn 10 reg 21 count 4 -> wrote [17, 2, 9, 64497]")), String.Join("\n", sensor.Lines));
+                Assert.Equal(654321u, (uint)p.Devices[0].device.Get("SerialNo"));
+                Assert.Empty(p.Messages);
+            }
+        }
+
+        [Fact]
+        public void DataLogging_StartsThenFinishesACsvOfTemperatures()
+        {
+            using (StandInSensor sensor = new StandInSensor())
+            using (App p = new App(sensor.Port))
+            {
+                p.Add(p.OpenSensorList(), OEM_Info.OEM.PyroMini);
+                p.Form.ChangePage(PageListItem.P_DataLogging);
+                Assert.True(Pump(() => p.Messages.Length == 1));
+                string file = ((DataLogging)Get(p.Form, "_logging"))._FileName;
+                Assert.Equal(OEM_Info.OEM.ProgramName + ": Data logging to " + file, p.Messages[0]);
+                Pump(() => false, 3000);
+                p.Form.ChangePage(PageListItem.P_DataLogging);
+                Assert.True(Pump(() => p.Messages.Length == 2));
+                Assert.Equal(OEM_Info.OEM.ProgramName + ": Data logging finished: " + file, p.Messages[1]);
+
+                try
+                {
+                    string[] lines = File.ReadAllLines(file);
+                    Assert.Equal(new[] { "", "Date:," + DateTime.Now.ToString("dd/MM/yyyy"), "", "Time,Sample No.,Temperature,", ",,°C," }, lines.Take(5));
+                    string[] samples = lines.Skip(5).Take(lines.Length - 6).ToArray();
+                    Assert.InRange(samples.Length, 3, 5);
+                    for (int i = 0; i < samples.Length; i++)
+                        Assert.Matches("^\\d\\d:\\d\\d:\\d\\d," + i + ",23\\.5,$", samples[i]);
+                    Assert.Equal(",,ooOoo", lines.Last());
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        #region Helpers
+
+        // A shown MainForm; a timer records and closes each message box ("caption: text").
+        private class App : IDisposable
+        {
+            public MainForm Form;
+            private Timer _closer = new Timer();
+            private List<string> _messages = new List<string>();
+            private List<Form> _closed = new List<Form>();
+
+            public App(string port)
+            {
+                _closer.Interval = 100;
+                _closer.Tick += CloseMessages;
+                _closer.Start();
+                Form = new MainForm(new Units(false));
+                Form.Show();
+                ((ComboBox)Get(Form, "PortCombo")).Text = port;
+            }
+
+            public string[] Messages { get { return _messages.ToArray(); } }
+            public List<ConnectedDevice> Devices { get { return (List<ConnectedDevice>)Get(Form, "_devices"); } }
+            public List<MiddleClass> Pages { get { return (List<MiddleClass>)Get(Form, "_pages"); } }
+            public MiddleClass Page { get { return Pages.LastOrDefault(); } }
+
+            public Form OpenSensorList()
+            {
+                Call(Form, "AddButton_Click", null, EventArgs.Empty);
+                return (Form)Get(Form, "_sensor_list");
+            }
+
+            // Picks the row, applies and waits until the sensor is listed and fully polled.
+            public void Add(Form list, string row)
+            {
+                Select(list, row);
+                Call(list, "ApplyButton_Click", null, EventArgs.Empty);
+                Assert.True(Pump(() => Devices.Count == 1 && Devices[0].device.Get("RangeMax") != null), String.Join("\n", Messages));
+            }
+
+            private void CloseMessages(object sender, EventArgs e)
+            {
+                foreach (Form f in new ArrayList(Application.OpenForms))
+                {
+                    if (f.GetType().Name == "MessageBoxForm" && !_closed.Contains(f))
+                    {
+                        _closed.Add(f);
+                        _messages.Add(f.Text + ": " + Get(f, "msgbox_text"));
+                        f.Close();
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                ((Form)Get(Form, "_sensor_list")).Dispose();
+                Form.Close();
+                Form.Dispose();
+                _closer.Dispose();
+            }
+        }
+
+        private static void Select(Form list, string row)
+        {
+            ListView view = (ListView)Get(list, "listView1");
+            view.Items.Cast<ListViewItem>().Single(i => i.Text == row).Selected = true;
+        }
+
+        // Runs the UI until the condition holds or the time is up.
+        private static bool Pump(Func<bool> until, int ms = 10000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!until() && watch.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return until();
+        }
+
+        private static object Get(object o, string field)
+        {
+            return o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        #endregion
+    }
+}
