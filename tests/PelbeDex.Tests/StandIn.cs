@@ -85,11 +85,10 @@ namespace PelbeDex.Tests
             _pair = new PtyPair();
             Port = _pair.ProgramEnd;
             _sensor = StandIn.Start("python3", "\"" + script + "\" --port " + _pair.OtherEnd + " --address " + address + " --registers \"" + registers + "\"",
-                (s, e) =>
+                l =>
                 {
-                    if (e.Data != null)
-                        lock (_lines) _lines.Add(e.Data);
-                    if (e.Data != null && e.Data.StartsWith("sensor on")) up.Set(); else if (e.Data != null) error = e.Data;
+                    lock (_lines) _lines.Add(l);
+                    if (l.StartsWith("sensor on")) up.Set(); else error = l;
                 });
             for (int i = 0; i < 1000 && !_sensor.HasExited; i++)
                 if (up.WaitOne(10))
@@ -110,22 +109,29 @@ namespace PelbeDex.Tests
 
     internal static class StandIn
     {
-        // Starts a process; its output is drained (so it never blocks), each line to `line`
-        public static Process Start(string file, string args, DataReceivedEventHandler line)
+        // Starts a process; its output is drained (so it never blocks), each line to `line`. Own threads
+        // read it: Mono's BeginOutputReadLine holds thread-pool threads, which the program's polls need.
+        public static Process Start(string file, string args, Action<string> line)
         {
             var p = new Process();
             p.StartInfo = new ProcessStartInfo(file, args);
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.RedirectStandardOutput = true;
             p.StartInfo.RedirectStandardError = true;
-            if (line != null)
-            {
-                p.OutputDataReceived += line;
-                p.ErrorDataReceived += line;
-            }
             p.Start();
-            p.BeginOutputReadLine();
-            p.BeginErrorReadLine();
+            foreach (StreamReader reader in new[] { p.StandardOutput, p.StandardError })
+            {
+                StreamReader r = reader;
+                Thread t = new Thread(() =>
+                {
+                    string l;
+                    while ((l = r.ReadLine()) != null)
+                        if (line != null)
+                            line(l);
+                });
+                t.IsBackground = true;
+                t.Start();
+            }
             return p;
         }
 

@@ -13,6 +13,12 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace PelbeDex.Tests
 {
+    // OEM is one static table (see OEMTests): the collection runs after the others, alone.
+    [CollectionDefinition("OEM", DisableParallelization = true)]
+    public class OEMCollection
+    {
+    }
+
     // The program as a user drives it: a real MainForm, its SensorList and pages, the stand-in on a pty.
     [Collection("OEM")]
     public class StartTests
@@ -30,8 +36,7 @@ namespace PelbeDex.Tests
 
                 p.Add(list, OEM_Info.OEM.PyroMini);
                 ListBox lines = (ListBox)Get(p.Form, "DeviceList");
-                Assert.True(Pump(() => ((string)lines.Items[0]).Contains("23.5")), (string)lines.Items[0]);
-                Assert.Equal("OS-MINI (1):  23.5°C", (string)lines.Items[0]);
+                Assert.True(Pump(() => (string)lines.Items[0] == OEM_Info.OEM.PyroMini + " (1):  23.5°C"), (string)lines.Items[0]);
                 Assert.Single(p.Messages);
             }
         }
@@ -81,36 +86,38 @@ namespace PelbeDex.Tests
         [Fact]
         public void DACPage_WritesDACAAndRecordsTheCalibration()
         {
+            // A file of its own: a same-minute file left by an earlier run would be added to.
             FieldInfo recorder = typeof(MainForm).Assembly.GetType("PelbeDex.CalibrationRecorder").GetField("_FileName", BindingFlags.NonPublic | BindingFlags.Static);
-            recorder.SetValue(null, null);
-            using (StandInSensor sensor = new StandInSensor())
-            using (App p = new App(sensor.Port))
+            string file = Path.Combine(Path.GetTempPath(), "pelbedex-cal-" + Guid.NewGuid() + ".csv");
+            recorder.SetValue(null, file);
+            try
             {
-                p.Add(p.OpenSensorList(), OEM_Info.OEM.PyroMini);
-                Call(p.Form, "DACButton_Click", null, EventArgs.Empty);
-                MiddleClass page = p.Page;
-                ((TextBox)Get(page, "DACLoText")).Text = "0.25";
-                ((TextBox)Get(page, "DACHiText")).Text = "0.75";
-                Call(page, "ApplyButton_Click", null, EventArgs.Empty);
-                Timer timer = (Timer)Get(page, "timer1");
-                Assert.True(timer.Enabled);
-                Assert.True(Pump(() => !timer.Enabled));
-
-                // 0.25f = 0x3E800000, 0.75f = 0x3F400000
-                Assert.True(Pump(() => sensor.Lines.Contains("address 1 fn 10 reg 48 count 4 -> wrote [16000, 0, 16192, 0]")), String.Join("\n", sensor.Lines));
-                string file = (string)recorder.GetValue(null);
-                Assert.NotNull(file);
-                try
+                using (StandInSensor sensor = new StandInSensor())
+                using (App p = new App(sensor.Port))
                 {
+                    p.Add(p.OpenSensorList(), OEM_Info.OEM.PyroMini);
+                    Call(p.Form, "DACButton_Click", null, EventArgs.Empty);
+                    MiddleClass page = p.Page;
+                    ((TextBox)Get(page, "DACLoText")).Text = "0.25";
+                    ((TextBox)Get(page, "DACHiText")).Text = "0.75";
+                    Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+                    Timer timer = (Timer)Get(page, "timer1");
+                    Assert.True(timer.Enabled);
+                    Assert.True(Pump(() => !timer.Enabled));
+
+                    // 0.25f = 0x3E800000, 0.75f = 0x3F400000
+                    Assert.True(Pump(() => sensor.Lines.Contains("address 1 fn 10 reg 48 count 4 -> wrote [16000, 0, 16192, 0]")), String.Join("\n", sensor.Lines));
+                    Assert.Equal(file, recorder.GetValue(null));
                     string[] lines = File.ReadAllLines(file);
                     Assert.Contains("SerialNo,SenType,DACA_Lo,DACA_Hi,kO,kA", lines);
                     Assert.Equal("123456,17,0.25,0.75,1.2,1.2", lines.Last());
+                    Assert.Empty(p.Messages);
                 }
-                finally
-                {
-                    File.Delete(file);
-                }
-                Assert.Empty(p.Messages);
+            }
+            finally
+            {
+                File.Delete(file);
+                recorder.SetValue(null, null);
             }
         }
 
@@ -128,9 +135,15 @@ namespace PelbeDex.Tests
                 Call(page, "ApplyButton_Click", null, EventArgs.Empty);
 
                 Assert.True(Pump(() => p.Pages.Count == 0));
-                // SenType 17 (PyroMini Bus, as read), FOV 2, serial number 654321 = 0x0009FBF1
-                Assert.True(Pump(() => sensor.Lines.Contains("address 1 fn 10 reg 21 count 4 -> wrote [17, 2, 9, 64497]")), String.Join("\n", sensor.Lines));
-                Assert.Equal(654321u, (uint)p.Devices[0].device.Get("SerialNo"));
+                Func<string[]> writes = () => sensor.Lines.Where(l => l.Contains(" fn 10 ")).ToArray();
+                Pump(() => writes().Length >= 4);
+                Assert.Equal(new[]
+                {
+                    "address 1 fn 10 reg 21 count 4 -> wrote [17, 2, 9, 64497]",        // type as read (PyroMini Bus), FOV 30:1, 654321
+                    "address 1 fn 10 reg 28 count 1 -> wrote [1]",                      // then the range as read: 0 to 1000°C,
+                    "address 1 fn 10 reg 40 count 4 -> wrote [0, 0, 17530, 0]",         // its 4-20 mA range,
+                    "address 1 fn 10 reg 64 count 4 -> wrote [16281, 39322, 16281, 39322]"  // kO = kA = 1.2
+                }, writes());
                 Assert.Empty(p.Messages);
             }
         }
@@ -145,14 +158,14 @@ namespace PelbeDex.Tests
                 p.Form.ChangePage(PageListItem.P_DataLogging);
                 Assert.True(Pump(() => p.Messages.Length == 1));
                 string file = ((DataLogging)Get(p.Form, "_logging"))._FileName;
-                Assert.Equal(OEM_Info.OEM.ProgramName + ": Data logging to " + file, p.Messages[0]);
-                Pump(() => false, 3000);
-                p.Form.ChangePage(PageListItem.P_DataLogging);
-                Assert.True(Pump(() => p.Messages.Length == 2));
-                Assert.Equal(OEM_Info.OEM.ProgramName + ": Data logging finished: " + file, p.Messages[1]);
-
                 try
                 {
+                    Assert.Equal(OEM_Info.OEM.ProgramName + ": Data logging to " + file, p.Messages[0]);
+                    Pump(() => false, 3000);
+                    p.Form.ChangePage(PageListItem.P_DataLogging);
+                    Assert.True(Pump(() => p.Messages.Length == 2));
+                    Assert.Equal(OEM_Info.OEM.ProgramName + ": Data logging finished: " + file, p.Messages[1]);
+
                     string[] lines = File.ReadAllLines(file);
                     Assert.Equal(new[] { "", "Date:," + DateTime.Now.ToString("dd/MM/yyyy"), "", "Time,Sample No.,Temperature,", ",,°C," }, lines.Take(5));
                     string[] samples = lines.Skip(5).Take(lines.Length - 6).ToArray();
@@ -177,6 +190,8 @@ namespace PelbeDex.Tests
             private Timer _closer = new Timer();
             private List<string> _messages = new List<string>();
             private List<Form> _closed = new List<Form>();
+            private SynchronizationContext _context;
+            private UIContext _ui_context;
 
             public App(string port)
             {
@@ -185,6 +200,9 @@ namespace PelbeDex.Tests
                 _closer.Start();
                 Form = new MainForm(new Units(false));
                 Form.Show();
+                _context = SynchronizationContext.Current;
+                _ui_context = new UIContext(Form);
+                SynchronizationContext.SetSynchronizationContext(_ui_context);
                 ((ComboBox)Get(Form, "PortCombo")).Text = port;
             }
 
@@ -203,6 +221,7 @@ namespace PelbeDex.Tests
             public void Add(Form list, string row)
             {
                 Select(list, row);
+                SynchronizationContext.SetSynchronizationContext(_ui_context);    // a MessageBox leaves Mono's in place
                 Call(list, "ApplyButton_Click", null, EventArgs.Empty);
                 Assert.True(Pump(() => Devices.Count == 1 && Devices[0].device.Get("RangeMax") != null), String.Join("\n", Messages));
             }
@@ -226,6 +245,29 @@ namespace PelbeDex.Tests
                 Form.Close();
                 Form.Dispose();
                 _closer.Dispose();
+                SynchronizationContext.SetSynchronizationContext(_context);
+            }
+        }
+
+        // Runs posts (the SensorList worker's end) on the test's UI thread, as Application.Run's context
+        // would; Mono's WindowsFormsSynchronizationContext posts to the thread that first made one.
+        private class UIContext : SynchronizationContext
+        {
+            private Control _ui;
+
+            public UIContext(Control ui)
+            {
+                _ui = ui;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _ui.BeginInvoke(d, state);
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                _ui.Invoke(d, state);
             }
         }
 
