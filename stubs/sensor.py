@@ -105,7 +105,6 @@ def main():
     p.add_argument('--port', required=True)
     p.add_argument('--address', type=int, default=1)
     p.add_argument('--registers', required=True)
-    p.add_argument('--echo', action='store_true', help='echo each request before the reply')
     args = p.parse_args()
     bank = load(args.registers)
     fd = os.open(args.port, os.O_RDWR | os.O_NOCTTY)
@@ -132,7 +131,7 @@ def main():
             print('address %d -> ignored' % req[0], flush=True)
             continue
         reply, text = answer(bank, req[:-2])
-        os.write(fd, (req if args.echo else b'') + with_crc(reply))
+        os.write(fd, with_crc(reply))
         print('address %d %s' % (req[0], text), flush=True)
 
 

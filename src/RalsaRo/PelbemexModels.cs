@@ -42,7 +42,7 @@ namespace RalsaRo
     public class PelbemexRSPro : PelbemexModbusDevice
     {
         public PelbemexRSPro(byte address, InterfaceRequestList rq) { Start(address, rq); }
-        protected override string OEMName { get { return "RS Pro"; } }    // no OEM name: SensorList's
+        protected override string OEMName { get { return "RS Pro"; } }    // no OEM name: the row text SensorList gives it
     }
 
     public class PelbemexCI5344_Digi : PelbemexModbusDevice
