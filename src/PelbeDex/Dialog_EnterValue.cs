@@ -13,8 +13,6 @@ namespace PelbeDex
     {
         private System.ComponentModel.IContainer components = null;
 
-        private float _min;
-        private float _max;
         private RalsaRo.GenericModbusDevice _device;
 
         public Dialog_EnterValue()
@@ -24,7 +22,7 @@ namespace PelbeDex
 
         /// <summary>
         /// Fills the page and puts value, written with format (for example "{0:F4}"), in the
-        /// text box. min and max bound what GetReturn accepts.
+        /// text box.
         /// </summary>
         public void Setup(Image logo, string title1, string title2, string prompt, string units, string format, float min, float max, float value, RalsaRo.GenericModbusDevice device)
         {
@@ -35,24 +33,17 @@ namespace PelbeDex
             UnitsLabel.Text = units;
             ValueText.Text = String.Format(format, value);
 
-            _min = min;
-            _max = max;
             _device = device;
         }
 
         /// <summary>
-        /// The number in the text box, or null when the text is not a number or the number lies
-        /// outside [min, max].
+        /// The number in the text box, or null when the text is not a number.
         /// </summary>
         public float? GetReturn()
         {
             float value;
 
             if (!float.TryParse(ValueText.Text, out value))
-                return null;
-
-            // Written so that NaN is refused too.
-            if (!(value >= _min && value <= _max))
                 return null;
 
             return value;

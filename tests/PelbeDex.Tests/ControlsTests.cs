@@ -25,28 +25,22 @@ namespace PelbeDex.Tests
         }
 
         [Fact]
-        public void EnterValue_GetReturn_RefusesTextAndValuesOutsideRange()
+        public void EnterValue_GetReturn_RefusesTextOnly()
         {
             using (Dialog_EnterValue dialog = new Dialog_EnterValue())
             {
                 TextBox text = FindTextBox(dialog);
 
-                dialog.Setup(null, "DAC Lo", "Calibration", "Enter reading from meter:", "mA", "{0:F4}", -5.0f, 20.0f, 4.0f, null);
+                dialog.Setup(null, "DAC Lo", "Calibration", "Enter reading from meter:", "mA", "{0:F4}", 4.0f, 20.0f, 4.0f, null);
                 Assert.Equal(String.Format("{0:F4}", 4.0f), text.Text);
                 Assert.Equal(4.0f, dialog.GetReturn());
 
-                // 0 lies in the range, so an unparsed text read as 0 would pass.
                 text.Text = "abc";
                 Assert.Null(dialog.GetReturn());
 
-                text.Text = 20.5f.ToString();
-                Assert.Null(dialog.GetReturn());
-
-                text.Text = (-5.5f).ToString();
-                Assert.Null(dialog.GetReturn());
-
-                text.Text = 12.25f.ToString();
-                Assert.Equal(12.25f, dialog.GetReturn());
+                // A meter reading beyond the target current is what calibration corrects.
+                text.Text = 3.9f.ToString();
+                Assert.Equal(3.9f, dialog.GetReturn());
             }
         }
 
