@@ -13,7 +13,8 @@ namespace RalsaRo
 
         #region Constructors
         /// <summary>
-        /// open the reader; if it does not open, every request ends in R_MB_TO
+        /// open the reader; while it is not open, each write tries to open it again and the
+        /// requests end in R_MB_TO
         /// </summary>
         /// <param name="port">the reader's FTDI serial number</param>
         public NFC_Interface(string port)
@@ -30,7 +31,7 @@ namespace RalsaRo
             }
             catch (NullReferenceException)
             {
-                // FTDI_Serial leaves its device null when it cannot open it
+                // not reached: FTDI_Serial keeps its device object when the open fails
                 _open = false;
             }
         }

@@ -25,9 +25,9 @@ namespace SerialCommunications
         private bool _done;
 
         /// <summary>
-        /// Static, so all instances share one receive event handle.
+        /// One receive event handle per instance, so a device wakes only its own listener.
         /// </summary>
-        private static EventWaitHandle rx = new EventWaitHandle(false, EventResetMode.AutoReset);
+        private EventWaitHandle rx = new EventWaitHandle(false, EventResetMode.AutoReset);
 
         /// <summary>
         /// constructor for serial port
@@ -37,8 +37,8 @@ namespace SerialCommunications
         {
             SerialNo = com_port;
             myFtdiDevice = new FTD2XX_NET.FTDI();
-            // Up to five open attempts; after a failure the device object is null, so a later
-            // failure leaves myFtdiDevice null and later calls on it throw.
+            // Up to five open attempts; if all fail, the device object stays closed and putc,
+            // write, getc and read try to open it again.
             for (int i = 0; i < 5; i++)
             {
                 try
@@ -48,7 +48,6 @@ namespace SerialCommunications
                 }
                 catch
                 {
-                    myFtdiDevice = null;
                     continue;
                 }
                 break;
@@ -105,7 +104,9 @@ namespace SerialCommunications
                 // The driver sets the shared handle whenever a character arrives, which wakes
                 // PortListener.
                 myFtdiDevice.SetEventNotification(FTD2XX_NET.FTDI.FT_EVENTS.FT_EVENT_RXCHAR, rx);
-                StartListening(rx);
+                // While a handler is attached its listener runs on; the new handler replaces it.
+                if (rx_irq == null)
+                    StartListening(rx);
             }
             catch { return; }
 
@@ -185,7 +186,7 @@ namespace SerialCommunications
         /// send a byte to the serial port
         /// </summary>
         /// <param name="c">byte to send</param>
-        /// <returns>#byte sent, could be none, in which case false is returned</returns>
+        /// <returns>the byte sent, or 0 when it could not be sent</returns>
         public byte putc(byte c)
         {
             byte[] data = new byte[1];
@@ -203,13 +204,11 @@ namespace SerialCommunications
                 if (myFtdiDevice.Write(data, 1, ref num_bytes_written) != FTD2XX_NET.FTDI.FT_STATUS.FT_OK || num_bytes_written != 1)
                     throw new Exception();
 
-                // Returns the byte whether or not it was sent, so the result gives no sign of
-                // failure.
                 return c;
             }
             catch (Exception)
             {
-                return c;
+                return 0;
             }
         }
 

@@ -50,10 +50,10 @@ namespace SerialCommunications
                 port.Close();
         }
 
-        //Is the connection open?
+        //Is the connection open? Not when the constructor could not open the port.
         public bool IsOpen()
         {
-            if (port.IsOpen)
+            if (port != null && port.IsOpen)
                 return true;
 
             return false;
@@ -116,7 +116,7 @@ namespace SerialCommunications
         /// <returns>0 if no data available, else non-zero</returns>
         public bool readable()
         {
-            if (port.IsOpen)
+            if (port != null && port.IsOpen)
             {
                 if (port.BytesToRead > 0)
                     return true;
@@ -131,7 +131,7 @@ namespace SerialCommunications
         /// send a byte to the serial port
         /// </summary>
         /// <param name="c">byte to send</param>
-        /// <returns>#byte sent, could be none, in which case false is returned</returns>
+        /// <returns>the byte sent, or 0 when it could not be sent</returns>
         public byte putc(byte c)
         {
             byte[] data = new byte[1];
@@ -140,15 +140,14 @@ namespace SerialCommunications
             {
                 if (!port.IsOpen)
                     port.Open();
-                // Writes only if the open succeeded; errors are swallowed and the byte is returned
-                // either way.
+                // Writes only if the open succeeded; an error returns 0 in place of the byte.
                 if (port.IsOpen)
                     port.Write(data,0,1);
                 return c;
             }
             catch (Exception)
             {
-                return c;
+                return 0;
             }
         }
 

@@ -187,6 +187,12 @@ namespace PelbeDex.Tests
             Run(new InterfaceRequestList(modbus), read);
             modbus.Disconnect();
             Assert.Equal(Interface_Returns.R_MB_TO, read.result);
+
+            // the Serial below says so, and sends nothing
+            SerialCommunications.Serial serial = new SerialCommunications.Serial("/tmp/pelbedex-no-such-port");
+            Assert.False(serial.IsOpen());
+            serial.Close();
+            Assert.Equal(0, serial.putc(0x41));
         }
     }
 }

@@ -46,6 +46,64 @@ namespace PelbeDex.Tests
             }
         }
 
+        [Fact]
+        public void FTDI_Serial_AReaderThatWasNotThereAtFirst_IsOpenedOnTheNextWrite()
+        {
+            using (var pair = new PtyPair())
+            using (var other = new SerialPort(pair.OtherEnd))
+            {
+                Environment.SetEnvironmentVariable("FTDI_TEST0002", null);
+                var ftdi = new FTDI_Serial("TEST0002");
+                Environment.SetEnvironmentVariable("FTDI_TEST0002", pair.ProgramEnd);
+                other.ReadTimeout = 2000;
+                other.Open();
+                try
+                {
+                    Assert.False(ftdi.IsOpen());
+                    Assert.Equal(0x43, ftdi.putc(0x43));
+                    Assert.Equal(0x43, other.ReadByte());
+                }
+                finally
+                {
+                    ftdi.Close();
+                }
+            }
+        }
+
+        [Fact]
+        public void FTDI_Serial_TwoReaders_EachWakesOnlyItsOwnHandler()
+        {
+            using (var pairA = new PtyPair())
+            using (var pairB = new PtyPair())
+            using (var otherA = new SerialPort(pairA.OtherEnd))
+            {
+                Environment.SetEnvironmentVariable("FTDI_TEST000A", pairA.ProgramEnd);
+                Environment.SetEnvironmentVariable("FTDI_TEST000B", pairB.ProgramEnd);
+                otherA.Open();
+                var a = new FTDI_Serial("TEST000A");
+                var b = new FTDI_Serial("TEST000B");
+                var wokenA = new AutoResetEvent(false);
+                int wokenB = 0;
+                try
+                {
+                    a.attach(delegate { wokenA.Set(); });
+                    b.attach(delegate { Interlocked.Increment(ref wokenB); });
+                    // each byte to A wakes A's handler, never B's (either one, were the handle shared)
+                    for (int i = 0; i < 5; i++)
+                    {
+                        otherA.Write(new byte[] { (byte)i }, 0, 1);
+                        Assert.True(wokenA.WaitOne(2000), "A not woken for byte " + i);
+                    }
+                    Assert.Equal(0, wokenB);
+                }
+                finally
+                {
+                    a.Close();
+                    b.Close();
+                }
+            }
+        }
+
         private static string Run(string file, string args)
         {
             var info = new ProcessStartInfo(file, args);
