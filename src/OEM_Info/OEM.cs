@@ -93,9 +93,10 @@ namespace OEM_Info
                 //Image resources
                 Stream myStream;
                 myStream = myAssembly.GetManifestResourceStream("PelbeDex.Images.Peldenor Logo White on Black.png");
-                // The stream is closed right after the Bitmap is built; each branch repeats this
-                // load-then-close order.
-                OEM.Logo = new Bitmap(myStream);
+                // The logo is a copy of the decoded image, which needs no stream, so the stream is
+                // closed right after; each branch repeats this load-copy-close order.
+                using (Image loaded = Image.FromStream(myStream))
+                    OEM.Logo = new Bitmap(loaded);
                 myStream.Close();
             }
             else if (name == OEM_Name.OEM_CyriVex)
@@ -132,7 +133,8 @@ namespace OEM_Info
                 //Image resources
                 Stream myStream;
                 myStream = myAssembly.GetManifestResourceStream("PelbeDex.Images.PS logo.jpg");
-                OEM.Logo = new Bitmap(myStream);
+                using (Image loaded = Image.FromStream(myStream))
+                    OEM.Logo = new Bitmap(loaded);
                 myStream.Close();
             }
             else if (name == OEM_Name.OEM_Zensalia)
@@ -167,7 +169,8 @@ namespace OEM_Info
                 //Image resources
                 Stream myStream;
                 myStream = myAssembly.GetManifestResourceStream("PelbeDex.Images.Zensalia Logo on black.png");
-                OEM.Logo = new Bitmap(myStream);
+                using (Image loaded = Image.FromStream(myStream))
+                    OEM.Logo = new Bitmap(loaded);
                 myStream.Close();
             }
             else if (name == OEM_Name.OEM_MITEZA)
@@ -202,7 +205,8 @@ namespace OEM_Info
                 //Image resources
                 Stream myStream;
                 myStream = myAssembly.GetManifestResourceStream("PelbeDex.Images.MITEZA Logo W&B 170x118.png");
-                OEM.Logo = new Bitmap(myStream);
+                using (Image loaded = Image.FromStream(myStream))
+                    OEM.Logo = new Bitmap(loaded);
                 myStream.Close();
             }
             else if (name == OEM_Name.OEM_Dalsatec)
@@ -237,7 +241,8 @@ namespace OEM_Info
                 //Image resources
                 Stream myStream;
                 myStream = myAssembly.GetManifestResourceStream("PelbeDex.Images.dalsatec logo.png");
-                OEM.Logo = new Bitmap(myStream);
+                using (Image loaded = Image.FromStream(myStream))
+                    OEM.Logo = new Bitmap(loaded);
                 myStream.Close();
             }
             else if (name == OEM_Name.OEM_Miller)
@@ -274,7 +279,8 @@ namespace OEM_Info
                 //Image resources
                 Stream myStream;
                 myStream = myAssembly.GetManifestResourceStream("PelbeDex.Images.dalsatec logo.png");
-                OEM.Logo = new Bitmap(myStream);
+                using (Image loaded = Image.FromStream(myStream))
+                    OEM.Logo = new Bitmap(loaded);
                 myStream.Close();
             }
             else if (name == OEM_Name.OEM_TalriNo)
@@ -310,7 +316,8 @@ namespace OEM_Info
                 //Image resources
                 Stream myStream;
                 myStream = myAssembly.GetManifestResourceStream("PelbeDex.Images.Sensor Partners logo.png");
-                OEM.Logo = new Bitmap(myStream);
+                using (Image loaded = Image.FromStream(myStream))
+                    OEM.Logo = new Bitmap(loaded);
                 myStream.Close();
             }
             else
@@ -346,7 +353,8 @@ namespace OEM_Info
                 //Image resources
                 Stream myStream;
                 myStream = myAssembly.GetManifestResourceStream("PelbeDex.Images.Pelbemex Electronics Limited Logo 2013 543px White on Black.png");
-                OEM.Logo = new Bitmap(myStream);
+                using (Image loaded = Image.FromStream(myStream))
+                    OEM.Logo = new Bitmap(loaded);
                 myStream.Close();
             }
         }
