@@ -62,6 +62,7 @@ namespace PelbeDex
 			e.Graphics.FillRectangle(_ForeColor, new Rectangle(Radii, 0, this.Size.Width - Diameter, Radii));
 			e.Graphics.FillRectangle(_ForeColor, new Rectangle(Radii, this.Size.Height - Radii - 1, this.Size.Width - Diameter, Radii));
 			e.Graphics.FillRectangle(_ForeColor, new Rectangle(0, Radii, this.Size.Width, this.Size.Height - Diameter));
+			_ForeColor.Dispose();
 		}
 
 		#region Component Designer generated code

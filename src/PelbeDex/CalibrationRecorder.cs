@@ -35,7 +35,7 @@ namespace PelbeDex
             if (_FileName == null)
                 CreateNewFilename();
             // An existing file is reused only if it already holds the current header line;
-            // otherwise records go to a new file.
+            // otherwise records go to a new file, which starts with the date, time and header.
             if (File.Exists(_FileName))
             {
                 //Check version of File
@@ -51,9 +51,14 @@ namespace PelbeDex
                     }
                 }
                 if (!versionMatches)
+                {
                     CreateNewFilename();
+                    // Made in the same minute, the new name is the mismatched file's: seconds part them.
+                    if (File.Exists(_FileName))
+                        _FileName = _FileName.Replace(".csv", DateTime.Now.ToString("-ss") + ".csv");
+                }
             }
-            else
+            if (!File.Exists(_FileName))
             {
                 //this must be a new file
                 File.AppendAllText(_FileName, "Date:," + DateTime.Now.ToString("dd-MM-yyyy") + Environment.NewLine);

@@ -29,6 +29,7 @@ namespace PelbeDex
 			// the control's size. For example, LineSize (100, 0) gives a 100-pixel horizontal
 			// line, and anything beyond the client area is clipped.
 			e.Graphics.DrawLine(Pen, 0, 0, line_size.Width, line_size.Height);
+			Pen.Dispose();
 		}
 
 		#region Component Designer generated code

@@ -127,11 +127,11 @@ namespace PelbeDex
 			UnitsLabel2.Location = new System.Drawing.Point(587, 290);
 			TempHiLabel.Location = new System.Drawing.Point(26, 290);
 
-			//show the temperature range dropdown
+			//show the temperature range dropdown, unless the legacy behaviour above left it empty
 			TempRangeLabel.Location = new System.Drawing.Point(30, 110);
 			TempRangeCombo.Location = new System.Drawing.Point(420, 107);
-			TempRangeLabel.Visible = true;
-			TempRangeCombo.Visible = true;
+			TempRangeLabel.Visible = TempRangeCombo.Items.Count > 0;
+			TempRangeCombo.Visible = TempRangeCombo.Items.Count > 0;
 		}
 
 		public override void UpdateData()
@@ -148,6 +148,10 @@ namespace PelbeDex
 		{
 			float newLowRange;
 			float newHighRange;
+
+			// Enter reaches here too: while Apply is disabled a write is pending.
+			if (!ApplyButton.Enabled)
+				return;
 
 			try
 			{
@@ -221,6 +225,7 @@ namespace PelbeDex
 			if ((bool)_device.Command("WriteError", new object[0]))
 			{
 				timer1.Enabled = false;
+				ApplyButton.Enabled = true;
 				MessageBox.Show("Error writing parameters", "4-20mA Output", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			else if (!(bool)_device.Command("WritePending", new object[0]))

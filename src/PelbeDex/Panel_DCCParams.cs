@@ -891,8 +891,9 @@ namespace PelbeDex
 					{
 						float? hi = _entervalue.GetReturn();
 
-						// GetReturn can give null. Both readings are needed before any arithmetic.
-						if(lo == null || hi == null)
+						// GetReturn can give null. Both readings are needed before any arithmetic,
+						// and they must differ, as their difference divides below.
+						if(lo == null || hi == null || lo == hi)
 						{
 							MessageBox.Show("Invalid DAC readings!", "DAC Calibration", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							break;
@@ -1155,6 +1156,8 @@ namespace PelbeDex
 				DACHiText.Text = "-----";
 				OutputMode = PelbemexModbusDevice.mode_t.Normal;
 			}
+			// Again, now that the current radios can follow the OutputMode just read.
+			Radio();
 		}
 
 		/// <summary>
@@ -1235,9 +1238,9 @@ namespace PelbeDex
 
 		/// <summary>
 		/// Adjusts channel A and then channel B by fixed amounts using the same form as the
-		/// calibration formula. Both channels are written whatever radio is selected, and the text
-		/// boxes show only the selected channel's result. The button is disabled afterwards, so it
-		/// acts once per panel instance.
+		/// calibration formula. Both channels (B where the sensor has it) are written whatever radio
+		/// is selected, and the text boxes show only the selected channel's result. The button is
+		/// disabled afterwards, so it acts once per panel instance.
 		/// </summary>
 		private void FixButton_Click(object sender, EventArgs e)
 		{
@@ -1276,9 +1279,19 @@ namespace PelbeDex
 				}
 			}
 
-			// Channel B is handled even if channel A was rejected as out of range.
-			DAC_Lo_Prev = (float)_device.Get("DACB_Lo");
-			DAC_Hi_Prev = (float)_device.Get("DACB_Hi");
+			// Channel B is handled even if channel A was rejected as out of range, where the
+			// sensor has it.
+			try
+			{
+				DAC_Lo_Prev = (float)_device.Get("DACB_Lo");
+				DAC_Hi_Prev = (float)_device.Get("DACB_Hi");
+			}
+			catch (ArgumentException)
+			{
+				DisableButtons();
+				FixButton.Enabled = false;
+				return;
+			}
 
 			lo_cal = DAC_Lo_Prev - (0.0264f * (DAC_Hi_Prev - DAC_Lo_Prev) / 9.9911f);
 			hi_cal = DAC_Hi_Prev - (0.017499924f * (DAC_Hi_Prev - DAC_Lo_Prev) / 9.9911f);

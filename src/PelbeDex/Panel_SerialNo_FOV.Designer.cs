@@ -228,6 +228,7 @@ namespace PelbeDex
 
         private void ApplyButton_Click(object sender, EventArgs e)
         {
+            uint serialNo;
             WriteIndex = 0;
 
             if (SensorTypeCombo.Visible && (SensorTypeCombo.SelectedIndex == -1))
@@ -246,6 +247,10 @@ namespace PelbeDex
             {
                 MessageBox.Show("Select a fibre length", "Serial No. and FOV", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
+            else if (!uint.TryParse(SerialNoText.Text, out serialNo))
+            {
+                MessageBox.Show("'" + SerialNoText.Text + "' is not a valid serial number", "Serial No. and FOV", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
             else
             {
                 WriteToSensor();
@@ -257,7 +262,10 @@ namespace PelbeDex
             if (WriteIndex == 0)
             {
                 WriteIndex++;
-                _device.Command("WriteSerialNo_FOV", new object[] { (byte)sensortypes[SensorTypeCombo.SelectedIndex].SensorTypeNumber, (byte)FOVCombo.SelectedIndex, Convert.ToUInt32(SerialNoText.Text) });
+                // A sensor that lists no types keeps the type, and so the FOV, that it reports.
+                byte sensortype = SensorTypeCombo.Visible ? (byte)sensortypes[SensorTypeCombo.SelectedIndex].SensorTypeNumber : (byte)(ushort)_device.Get("SenType");
+                byte fov = FOVCombo.Visible ? (byte)FOVCombo.SelectedIndex : (byte)(ushort)_device.Get("SenFOV");
+                _device.Command("WriteSerialNo_FOV", new object[] { sensortype, fov, Convert.ToUInt32(SerialNoText.Text) });
             }
             else if (WriteIndex == 1)
             {
@@ -322,6 +330,7 @@ namespace PelbeDex
             if ((bool)_device.Command("WriteError", new object[0]))
             {
                 timer1.Enabled = false;
+                ApplyButton.Enabled = true;
                 MessageBox.Show("Error writing parameters", "Serial No. and FOV", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             else if ((bool)_device.Command("WritePending", new object[0]) == false)

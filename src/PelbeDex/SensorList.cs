@@ -53,6 +53,7 @@ namespace PelbeDex
             {
                 if (OEM_Info.OEM.PyroNFC_Supported || show_all)
                     listView1.Items.Add(new ListViewItem() { ImageIndex = 6, Text = OEM_Info.OEM.PyroNFC });
+                SlaveAddressText.Text = "1";
                 SlaveAddressLabel.Visible = false;
                 SlaveAddressText.Visible = false;
                 SlaveAddressWindow.Visible = false;
@@ -85,8 +86,8 @@ namespace PelbeDex
                     listView1.Items.Add(new ListViewItem() { ImageIndex = 5, Text = "CI5433" });	// PyroMiniBus still
                 if (show_all)
                     listView1.Items.Add(new ListViewItem() { ImageIndex = 5, Text = "CI5441" });	// PyroMiniBus still
-                // The address is reset to 1 each time a serial port is shown. The NFC path leaves
-                // the previous text in place.
+                // The address is reset to 1 each time a port is shown, for NFC too, as Apply
+                // checks even the hidden box.
                 SlaveAddressText.Text = "1";
                 SlaveAddressLabel.Visible = true;
                 SlaveAddressText.Visible = true;
@@ -458,8 +459,9 @@ namespace PelbeDex
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Cancelled is true only when DoWork ended without DataValid() turning true.
-            if (backgroundWorker1.WorkerSupportsCancellation && e.Cancelled)
+            // Cancelled is true only when DoWork ended without DataValid() turning true; Error is
+            // set when DoWork threw.
+            if (backgroundWorker1.WorkerSupportsCancellation && (e.Cancelled || e.Error != null))
             {
                 MessageBox.Show("Device is not responding!", OEM_Info.OEM.ProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 device = null;

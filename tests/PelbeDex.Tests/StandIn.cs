@@ -100,9 +100,15 @@ namespace PelbeDex.Tests
             }
         }
 
-        public void Dispose()
+        // The sensor stops answering; the pty pair stays.
+        public void Stop()
         {
             StandIn.Stop(ref _sensor);
+        }
+
+        public void Dispose()
+        {
+            Stop();
             _pair.Dispose();
         }
     }

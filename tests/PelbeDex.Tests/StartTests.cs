@@ -75,11 +75,53 @@ namespace PelbeDex.Tests
                 ((TextBox)Get(page, "TempLoText")).Text = "100.0";
                 ((TextBox)Get(page, "TempHiText")).Text = "900.0";
                 Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+                // Enter while that write is pending starts no second one.
+                Call(page, "Panel_4to20mA_KeyPress", page, new KeyPressEventArgs('\r'));
 
                 Assert.True(Pump(() => p.Page is Panel_Settings && p.Pages.Count == 1));
                 // 100f = 0x42C80000, 900f = 0x44610000
                 Assert.True(Pump(() => sensor.Lines.Contains("address 125 fn 10 reg 40 count 4 -> wrote [17096, 0, 17505, 0]")), String.Join("\n", sensor.Lines));
+                Assert.Single(sensor.Lines, l => l.Contains(" fn 10 "));
                 Assert.Empty(p.Messages);
+            }
+        }
+
+        [Fact]
+        public void Output420Page_BeforeTheRangesAreRead_HidesTheRangeDropdown()
+        {
+            // never polled: T_Low reads null, the legacy branch
+            PelbemexExTemp device = new PelbemexExTemp(125, new InterfaceRequestList(new Modbus("/tmp/pelbedex-no-such-port", 1200, System.IO.Ports.Parity.Odd, System.IO.Ports.StopBits.One, 8, true, false)));
+            using (Panel_4to20mA page = new Panel_4to20mA(device, null, new Units(false)))
+            {
+                Assert.False(((ComboBox)Get(page, "TempRangeCombo")).Visible);
+                Assert.False(((Label)Get(page, "TempRangeLabel")).Visible);
+            }
+        }
+
+        [Fact]
+        public void WriteErrors_ShowAMessageAndLeaveApplyEnabledForARetry()
+        {
+            using (StandInSensor sensor = new StandInSensor(125))
+            using (App p = new App(sensor.Port))
+            {
+                p.Add(p.OpenSensorList(), OEM_Info.OEM.ExTemp);
+                p.Form.ChangePage(PageListItem.P_Settings);
+                Call(p.Page, "OutputButton_Click", null, EventArgs.Empty);
+                MiddleClass page = p.Page;
+                ((ComboBox)Get(page, "TempRangeCombo")).SelectedIndex = 0;
+                sensor.Stop();
+
+                Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+                Assert.True(Pump(() => p.Messages.Contains("4-20mA Output: Error writing parameters"), 20000), String.Join("\n", p.Messages));
+                Assert.True(((Control)Get(page, "ApplyButton")).Enabled);
+
+                Call(page, "ExitButton_Click", null, EventArgs.Empty);
+                p.Form.ChangePage(PageListItem.P_Previous);
+                Call(p.Form, "SerialNoButton_Click", null, EventArgs.Empty);
+                page = p.Page;
+                Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+                Assert.True(Pump(() => p.Messages.Contains("Serial No. and FOV: Error writing parameters"), 20000), String.Join("\n", p.Messages));
+                Assert.True(((Control)Get(page, "ApplyButton")).Enabled);
             }
         }
 
@@ -112,12 +154,57 @@ namespace PelbeDex.Tests
                     Assert.Contains("SerialNo,SenType,DACA_Lo,DACA_Hi,kO,kA", lines);
                     Assert.Equal("123456,17,0.25,0.75,1.2,1.2", lines.Last());
                     Assert.Empty(p.Messages);
+
+                    // Equal meter readings give no calibration; the output goes back to Normal.
+                    p.Readings.Enqueue("12");
+                    p.Readings.Enqueue("12");
+                    Call(page, "Calibrate", page, EventArgs.Empty);
+                    Assert.Equal(new[] { "DAC Calibration: Invalid DAC readings!" }, p.Messages);
+                    Func<string[]> modes = () => sensor.Lines.Where(l => l.Contains(" fn 10 reg 17 ")).ToArray();
+                    Assert.True(Pump(() => modes().Length == 3), String.Join("\n", sensor.Lines));
+                    Assert.EndsWith("wrote [16]", modes()[2]);
+                    Assert.Single(sensor.Lines, l => l.Contains(" reg 48 "));
+
+                    // Fix on a sensor with channel A alone adjusts A: 0.25 - 0.0257 * 0.5 / 4.9908 = 0.247425
+                    Call(page, "FixButton_Click", page, EventArgs.Empty);
+                    Assert.True(Pump(() => !timer.Enabled));
+                    Assert.Equal(0.247425f, (float)p.Devices[0].device.Get("DACA_Lo"), 4);
+                    Assert.Single(p.Messages);
                 }
             }
             finally
             {
                 File.Delete(file);
                 recorder.SetValue(null, null);
+            }
+        }
+
+        [Fact]
+        public void CalibrationRecord_WithAnotherHeaderInTheFile_StartsANewFileWithItsHeader()
+        {
+            Type recorder = typeof(MainForm).Assembly.GetType("PelbeDex.CalibrationRecorder");
+            FieldInfo name = recorder.GetField("_FileName", BindingFlags.NonPublic | BindingFlags.Static);
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\" + OEM_Info.OEM.ProgramName + " calibration files";
+            string other = folder + "\\" + DateTime.Now.ToString("dd-MM-yyyy HH-mm") + ".csv";    // a file of this minute
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(other, new[] { "SerialNo,SenType,DACA_Lo,DACA_Hi,DACB_Lo,DACB_Hi,kO,kA", "1,17,0.2,0.9,0.2,0.9,1.2,1.2" });
+            name.SetValue(null, other);
+            try
+            {
+                PelbemexPyroMini device = new PelbemexPyroMini(1, new InterfaceRequestList(new Modbus("/tmp/pelbedex-no-such-port", 9600, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.One, 8, false, false)));
+                recorder.GetMethod("SaveRecord").Invoke(null, new object[] { device });
+
+                Assert.NotEqual(other, name.GetValue(null));
+                Assert.Equal(2, File.ReadAllLines(other).Length);
+                string[] lines = File.ReadAllLines((string)name.GetValue(null));
+                Assert.Equal(new[] { "Date:,", "Time:,", ",", "SerialNo,SenType,DACA_Lo,DACA_Hi,kO,kA", ",,,,," }, lines.Select(l => l.StartsWith("Date:,") || l.StartsWith("Time:,") ? l.Substring(0, 6) : l));
+            }
+            finally
+            {
+                File.Delete(other);
+                if (name.GetValue(null) != null)
+                    File.Delete((string)name.GetValue(null));
+                name.SetValue(null, null);
             }
         }
 
@@ -130,6 +217,11 @@ namespace PelbeDex.Tests
                 p.Add(p.OpenSensorList(), OEM_Info.OEM.PyroMini);
                 Call(p.Form, "SerialNoButton_Click", null, EventArgs.Empty);
                 MiddleClass page = p.Page;
+                ((TextBox)Get(page, "SerialNoText")).Text = "abc";
+                Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+                Assert.True(Pump(() => p.Messages.Length == 1));
+                Assert.Equal("Serial No. and FOV: 'abc' is not a valid serial number", p.Messages[0]);
+
                 ((TextBox)Get(page, "SerialNoText")).Text = "654321";
                 ((ComboBox)Get(page, "FOVCombo")).SelectedIndex = 2;    // 30:1
                 Call(page, "ApplyButton_Click", null, EventArgs.Empty);
@@ -144,7 +236,50 @@ namespace PelbeDex.Tests
                     "address 1 fn 10 reg 40 count 4 -> wrote [0, 0, 17530, 0]",         // its 4-20 mA range,
                     "address 1 fn 10 reg 64 count 4 -> wrote [16281, 39322, 16281, 39322]"  // kO = kA = 1.2
                 }, writes());
-                Assert.Empty(p.Messages);
+                Assert.Single(p.Messages);
+            }
+        }
+
+        // A sensor that answers no list of sensor types.
+        private class NoTypesPyroMini : PelbemexPyroMini
+        {
+            public NoTypesPyroMini(InterfaceRequestList list) : base(1, list)
+            {
+            }
+
+            public override object Command(string name, params object[] args)
+            {
+                if (name == "GetSensorTypes")
+                    throw new ArgumentException("Sensor types not supported");
+                return base.Command(name, args);
+            }
+        }
+
+        [Fact]
+        public void SerialNoPage_WithoutSensorTypes_WritesTheTypeTheSensorReports()
+        {
+            using (StandInSensor sensor = new StandInSensor())
+            {
+                Modbus port = new Modbus(sensor.Port, 9600, System.IO.Ports.Parity.None, System.IO.Ports.StopBits.One, 8, false, false);
+                try
+                {
+                    InterfaceRequestList list = new InterfaceRequestList(port);
+                    NoTypesPyroMini device = new NoTypesPyroMini(list);
+                    Func<Func<bool>, bool> run = until => Pump(() => { list.Process(); return until(); });
+                    Assert.True(run(() => device.Get("RangeMax") != null));
+                    using (Panel_SerialNo_FOV page = new Panel_SerialNo_FOV(device, null))
+                    {
+                        Assert.False(((ComboBox)Get(page, "SensorTypeCombo")).Visible);
+                        ((TextBox)Get(page, "SerialNoText")).Text = "654321";
+                        Call(page, "ApplyButton_Click", null, EventArgs.Empty);
+                        Assert.True(run(() => sensor.Lines.Any(l => l.Contains(" fn 10 "))));
+                        Assert.Equal("address 1 fn 10 reg 21 count 4 -> wrote [17, 1, 9, 64497]", sensor.Lines.First(l => l.Contains(" fn 10 ")));
+                    }
+                }
+                finally
+                {
+                    port.Disconnect();
+                }
             }
         }
 
@@ -190,6 +325,7 @@ namespace PelbeDex.Tests
             private Timer _closer = new Timer();
             private List<string> _messages = new List<string>();
             private List<Form> _closed = new List<Form>();
+            public Queue<string> Readings = new Queue<string>();    // typed into each value dialog, then OK
             private SynchronizationContext _context;
             private UIContext _ui_context;
 
@@ -230,6 +366,11 @@ namespace PelbeDex.Tests
             {
                 foreach (Form f in new ArrayList(Application.OpenForms))
                 {
+                    if (f is Dialog_EnterValue && f.Visible && Readings.Count > 0)
+                    {
+                        ((TextBox)Get(f, "ValueText")).Text = Readings.Dequeue();
+                        f.DialogResult = DialogResult.OK;
+                    }
                     if (f.GetType().Name == "MessageBoxForm" && !_closed.Contains(f))
                     {
                         _closed.Add(f);
