@@ -101,11 +101,11 @@ namespace SerialCommunications
 
             try
             {
-                // The driver sets the shared handle whenever a character arrives, which wakes
+                // The driver sets this instance's handle whenever a character arrives, which wakes
                 // PortListener.
                 myFtdiDevice.SetEventNotification(FTD2XX_NET.FTDI.FT_EVENTS.FT_EVENT_RXCHAR, rx);
                 // While a handler is attached its listener runs on; the new handler replaces it.
-                if (rx_irq == null)
+                if (rx_irq == null || _done)
                     StartListening(rx);
             }
             catch { return; }
