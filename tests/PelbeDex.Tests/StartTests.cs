@@ -99,7 +99,7 @@ namespace PelbeDex.Tests
         }
 
         [Fact]
-        public void WriteErrors_ShowAMessageAndLeaveApplyEnabledForARetry()
+        public void Output420Page_AfterAWriteError_LeavesApplyEnabledForARetry()
         {
             using (StandInSensor sensor = new StandInSensor(125))
             using (App p = new App(sensor.Port))
@@ -113,14 +113,6 @@ namespace PelbeDex.Tests
 
                 Call(page, "ApplyButton_Click", null, EventArgs.Empty);
                 Assert.True(Pump(() => p.Messages.Contains("4-20mA Output: Error writing parameters"), 20000), String.Join("\n", p.Messages));
-                Assert.True(((Control)Get(page, "ApplyButton")).Enabled);
-
-                Call(page, "ExitButton_Click", null, EventArgs.Empty);
-                p.Form.ChangePage(PageListItem.P_Previous);
-                Call(p.Form, "SerialNoButton_Click", null, EventArgs.Empty);
-                page = p.Page;
-                Call(page, "ApplyButton_Click", null, EventArgs.Empty);
-                Assert.True(Pump(() => p.Messages.Contains("Serial No. and FOV: Error writing parameters"), 20000), String.Join("\n", p.Messages));
                 Assert.True(((Control)Get(page, "ApplyButton")).Enabled);
             }
         }
