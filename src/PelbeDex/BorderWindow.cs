@@ -22,47 +22,47 @@ namespace PelbeDex
 		/// </summary>
 		private void BorderWindow_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			SolidBrush _ForeColor = new System.Drawing.SolidBrush(this.ForeColor);
+			SolidBrush ForeColorBrush = new System.Drawing.SolidBrush(this.ForeColor);
 
 			int Diameter = (int)Radius * 2;
 
 			// Only height caps the diameter, so top and bottom corners never overlap. For example,
-			// Radius 20 on a 150x30 control gives Diameter 30 and Radii 15.
+			// Radius 20 on a 150x30 control gives Diameter 30 and CornerRadius 15.
 			if (Diameter > this.Height)
 				Diameter = this.Height;
 
-			int Radii = Diameter / 2;
+			int CornerRadius = Diameter / 2;
 
 			if (top_left)
-				e.Graphics.FillPie(_ForeColor, new Rectangle(0, 0, Diameter, Diameter), 180, 90);
+				e.Graphics.FillPie(ForeColorBrush, new Rectangle(0, 0, Diameter, Diameter), 180, 90);
 			else
-				e.Graphics.FillRectangle(_ForeColor, new Rectangle(0, 0, Radii, Radii));
+				e.Graphics.FillRectangle(ForeColorBrush, new Rectangle(0, 0, CornerRadius, CornerRadius));
 
 			// Right and bottom pies start one pixel further in so they fit within Width-1 and
 			// Height-1. The right-hand squares are one pixel wider to reach the edge.
 			if (top_right)
-				e.Graphics.FillPie(_ForeColor, new Rectangle(this.Size.Width - Diameter - 1, 0, Diameter, Diameter), 270, 90);
+				e.Graphics.FillPie(ForeColorBrush, new Rectangle(this.Size.Width - Diameter - 1, 0, Diameter, Diameter), 270, 90);
 			else
-				e.Graphics.FillRectangle(_ForeColor, new Rectangle(this.Size.Width - Radii - 1, 0, Radii + 1, Radii));
+				e.Graphics.FillRectangle(ForeColorBrush, new Rectangle(this.Size.Width - CornerRadius - 1, 0, CornerRadius + 1, CornerRadius));
 
 			if (bottom_left)
-				e.Graphics.FillPie(_ForeColor, new Rectangle(0, this.Size.Height - Diameter - 1, Diameter, Diameter), 90, 90);
+				e.Graphics.FillPie(ForeColorBrush, new Rectangle(0, this.Size.Height - Diameter - 1, Diameter, Diameter), 90, 90);
 			else
-				e.Graphics.FillRectangle(_ForeColor, new Rectangle(0, this.Size.Height - Radii - 1, Radii, Radii));
+				e.Graphics.FillRectangle(ForeColorBrush, new Rectangle(0, this.Size.Height - CornerRadius - 1, CornerRadius, CornerRadius));
 
 			if (bottom_right)
-				e.Graphics.FillPie(_ForeColor, new Rectangle(this.Size.Width - Diameter - 1, this.Size.Height - Diameter - 1, Diameter, Diameter), 0, 90);
+				e.Graphics.FillPie(ForeColorBrush, new Rectangle(this.Size.Width - Diameter - 1, this.Size.Height - Diameter - 1, Diameter, Diameter), 0, 90);
 			else
-				e.Graphics.FillRectangle(_ForeColor, new Rectangle(this.Size.Width - Radii - 1, this.Size.Height - Radii - 1, Radii + 1, Radii));
+				e.Graphics.FillRectangle(ForeColorBrush, new Rectangle(this.Size.Width - CornerRadius - 1, this.Size.Height - CornerRadius - 1, CornerRadius + 1, CornerRadius));
 
 
 			// Three strips fill the rest: a top band between the corners, a matching bottom band,
 			// and a full-width middle band. For example, at 150x130 with Radius 10, the middle
 			// band spans y 10 with height 110.
-			e.Graphics.FillRectangle(_ForeColor, new Rectangle(Radii, 0, this.Size.Width - Diameter, Radii));
-			e.Graphics.FillRectangle(_ForeColor, new Rectangle(Radii, this.Size.Height - Radii - 1, this.Size.Width - Diameter, Radii));
-			e.Graphics.FillRectangle(_ForeColor, new Rectangle(0, Radii, this.Size.Width, this.Size.Height - Diameter));
-			_ForeColor.Dispose();
+			e.Graphics.FillRectangle(ForeColorBrush, new Rectangle(CornerRadius, 0, this.Size.Width - Diameter, CornerRadius));
+			e.Graphics.FillRectangle(ForeColorBrush, new Rectangle(CornerRadius, this.Size.Height - CornerRadius - 1, this.Size.Width - Diameter, CornerRadius));
+			e.Graphics.FillRectangle(ForeColorBrush, new Rectangle(0, CornerRadius, this.Size.Width, this.Size.Height - Diameter));
+			ForeColorBrush.Dispose();
 		}
 
 		#region Component Designer generated code
@@ -98,8 +98,8 @@ namespace PelbeDex
 		#endregion
 
 		/// <summary>
-		/// With Radius 0, Diameter and Radii are 0, so the middle strip alone covers the whole
-		/// control.
+		/// With Radius 0, Diameter and CornerRadius are 0, so the middle strip alone covers the
+		/// whole control.
 		/// </summary>
 		uint radius;
 		[Category("Corners")]

@@ -54,8 +54,8 @@ namespace PelbeDex
 				float currentCustomHigh = (float)_device.Get("T_High");
 
 				//track the lowest and highest limits over all ranges
-				float shortestRange = 1000000000f;
-				float longestRange = -1000000000f;
+				float lowestLimit = 1000000000f;
+				float highestLimit = -1000000000f;
 
 				for (int i = 0; i < _ranges.Length; ++i)
 				{
@@ -72,8 +72,8 @@ namespace PelbeDex
 					}
 
 					//find the extremes
-					if (_ranges[i].RangeLow < shortestRange) shortestRange = _ranges[i].RangeLow;
-					if (_ranges[i].RangeHigh > longestRange) longestRange = _ranges[i].RangeHigh;
+					if (_ranges[i].RangeLow < lowestLimit) lowestLimit = _ranges[i].RangeLow;
+					if (_ranges[i].RangeHigh > highestLimit) highestLimit = _ranges[i].RangeHigh;
 				}
 
 				//set the value of the custom ranges to what is programmed in the device
@@ -96,8 +96,8 @@ namespace PelbeDex
 					TempHiText.Enabled = false;
 				}
 
-				MinLimitLabel.Text = String.Format("Minimum temperature limit: {0:F1}", _units.Format(shortestRange)) + _units.UnitString();
-				MaxLimitLabel.Text = String.Format("Maximum temperature limit: {0:F1}", _units.Format(longestRange)) + _units.UnitString();
+				MinLimitLabel.Text = String.Format("Minimum temperature limit: {0:F1}", _units.Format(lowestLimit)) + _units.UnitString();
+				MaxLimitLabel.Text = String.Format("Maximum temperature limit: {0:F1}", _units.Format(highestLimit)) + _units.UnitString();
 			}
 			catch (ArgumentException)//no ranges found, go to legacy behaviour
 			{

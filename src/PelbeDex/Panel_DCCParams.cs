@@ -313,7 +313,7 @@ namespace PelbeDex
 			this.DACC_Select.Name = "DACC_Select";
 			this.DACC_Select.Size = new System.Drawing.Size(34, 34);
 			this.DACC_Select.TabIndex = 10;
-			this.DACC_Select.Click += new System.EventHandler(this.DACA_Select_Click);
+			this.DACC_Select.Click += new System.EventHandler(this.DACSelect_Click);
 			// 
 			// DACB_Select
 			// 
@@ -328,7 +328,7 @@ namespace PelbeDex
 			this.DACB_Select.Name = "DACB_Select";
 			this.DACB_Select.Size = new System.Drawing.Size(34, 34);
 			this.DACB_Select.TabIndex = 9;
-			this.DACB_Select.Click += new System.EventHandler(this.DACA_Select_Click);
+			this.DACB_Select.Click += new System.EventHandler(this.DACSelect_Click);
 			// 
 			// DACA_Select
 			// 
@@ -343,7 +343,7 @@ namespace PelbeDex
 			this.DACA_Select.Name = "DACA_Select";
 			this.DACA_Select.Size = new System.Drawing.Size(34, 34);
 			this.DACA_Select.TabIndex = 8;
-			this.DACA_Select.Click += new System.EventHandler(this.DACA_Select_Click);
+			this.DACA_Select.Click += new System.EventHandler(this.DACSelect_Click);
 			// 
 			// CalibrateButton
 			// 
@@ -1012,17 +1012,17 @@ namespace PelbeDex
 
 		public void SetToDACA()
 		{
-			DACA_Select_Click(this.DACA_Select, null);
+			DACSelect_Click(this.DACA_Select, null);
 		}
 
 		public void SetToDACB()
 		{
-			DACA_Select_Click(this.DACB_Select, null);
+			DACSelect_Click(this.DACB_Select, null);
 		}
 
         public void SetToDACC()
         {
-            DACA_Select_Click(this.DACC_Select, null);
+            DACSelect_Click(this.DACC_Select, null);
         }
 
 		/// <summary>
@@ -1030,7 +1030,7 @@ namespace PelbeDex
 		/// write disables the buttons until timer1 finishes. UpdatePanel then reloads the shown
 		/// values.
 		/// </summary>
-		private void DACA_Select_Click(object sender, System.EventArgs e)
+		private void DACSelect_Click(object sender, System.EventArgs e)
 		{
 			if(sender == this.DACA_Select)												// Select DAC
 			{
