@@ -103,23 +103,23 @@ namespace PelbeDex
                 {
                     _valuestring = "-----";
                 }
-                else if (!_showmax && (temp > (float)_maxvalue))
+                else if (!_showmax && (temp > _maxvalue))
                 {
                     _valuestring = "High";
                 }
-                else if (!_showmax && (temp < (float)_minvalue))
+                else if (!_showmax && (temp < _minvalue))
                 {
                     _valuestring = "Low";
                 }
                 else
                 {
-                    if (_showmax && (temp > (float)_maxvalue))
+                    if (_showmax && (temp > _maxvalue))
                     {
-                        temp = (float)_maxvalue;
+                        temp = _maxvalue;
                     }
-                    else if (_showmax && (temp < (float)_minvalue))
+                    else if (_showmax && (temp < _minvalue))
                     {
-                        temp = (float)_minvalue;
+                        temp = _minvalue;
                     }
                     // Differential values use FormatDiff, presumably since a temperature
                     // difference converts without the offset.
@@ -180,8 +180,7 @@ namespace PelbeDex
 
             // 1500 minus the current milliseconds aims the next tick at the middle of the next
             // second; for example, at 200 ms the wait is 1300 ms.
-            float interval = (float)(1500 - DateTime.Now.Millisecond);
-            _timer = new Timer((double)interval);
+            _timer = new Timer(1500 - DateTime.Now.Millisecond);
             _timer.Elapsed += new ElapsedEventHandler(_Timeout);
             _timer.AutoReset = false;
             _timer.Enabled = true;
@@ -208,9 +207,8 @@ namespace PelbeDex
                 }
             }
             
-            float interval = (float)(1500 - DateTime.Now.Millisecond);
             // Setting Interval again restarts the one-shot timer, and this keeps the loop running.
-            _timer.Interval = (double)interval;
+            _timer.Interval = 1500 - DateTime.Now.Millisecond;
 
         }
 
@@ -278,8 +276,7 @@ namespace PelbeDex
             Header();
             Log();
 
-            float interval = (float)(1500 - DateTime.Now.Millisecond);
-            _timer.Interval = (double)interval;
+            _timer.Interval = 1500 - DateTime.Now.Millisecond;
             return 0;
         }
 

@@ -157,7 +157,7 @@ namespace PelbeDex
 			{
 				// DeFormat converts the displayed unit back to device units, so the checks below
 				// and the write both use device units.
-				newLowRange = (float)_units.DeFormat(Convert.ToSingle(TempLoText.Text));
+				newLowRange = _units.DeFormat(Convert.ToSingle(TempLoText.Text));
 			}
 			catch (FormatException)
 			{
@@ -167,7 +167,7 @@ namespace PelbeDex
 
 			try
 			{
-				newHighRange = (float)_units.DeFormat(Convert.ToSingle(TempHiText.Text));
+				newHighRange = _units.DeFormat(Convert.ToSingle(TempHiText.Text));
 			}
 			catch (FormatException)
 			{

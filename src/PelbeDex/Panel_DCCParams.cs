@@ -617,7 +617,7 @@ namespace PelbeDex
 			catch(ArgumentException)
 			{
 			}
-			this.Invoke(_changepage,(object)PageListItem.P_Previous);
+			this.Invoke(_changepage,PageListItem.P_Previous);
 		}
 
 		/// <summary>
@@ -934,7 +934,7 @@ namespace PelbeDex
 								// a button. In that case the page moves on once the new values
 								// have been sent.
 								if(sender == null)
-									this.Invoke(_changepage, (object)PageListItem.P_FinishPrevious);
+									this.Invoke(_changepage, PageListItem.P_FinishPrevious);
 							}
 							catch(ArgumentException)
 							{
@@ -948,7 +948,7 @@ namespace PelbeDex
 								timer1.Enabled = true;
 
 								if(sender == null)
-									this.Invoke(_changepage, (object)PageListItem.P_FinishPrevious);
+									this.Invoke(_changepage, PageListItem.P_FinishPrevious);
 							}
 							catch(ArgumentException)
 							{
@@ -962,7 +962,7 @@ namespace PelbeDex
 								timer1.Enabled = true;
 
 								if(sender == null)
-									this.Invoke(_changepage, (object)PageListItem.P_FinishPrevious);
+									this.Invoke(_changepage, PageListItem.P_FinishPrevious);
 							}
 							catch(ArgumentException)
 							{
@@ -1271,7 +1271,7 @@ namespace PelbeDex
 					timer1.Enabled = true;
 
 					if(sender == null)
-						this.Invoke(_changepage, (object)PageListItem.P_FinishPrevious);
+						this.Invoke(_changepage, PageListItem.P_FinishPrevious);
 				}
 				catch (ArgumentException)
 				{
@@ -1317,7 +1317,7 @@ namespace PelbeDex
 					timer1.Enabled = true;
 
 					if(sender == null)
-						this.Invoke(_changepage, (object)PageListItem.P_FinishPrevious);
+						this.Invoke(_changepage, PageListItem.P_FinishPrevious);
 				}
 				catch (ArgumentException)
 				{

@@ -170,7 +170,7 @@ namespace PelbeDex
         {
             try
             {
-                sensorFOVs = (RalsaRo.PelbemexFieldOfView[])_device.Command("GetFOVs", new object[] { sensortypes[SensorTypeCombo.SelectedIndex].SensorTypeNumber, (int)RangeCombo.SelectedIndex });
+                sensorFOVs = (RalsaRo.PelbemexFieldOfView[])_device.Command("GetFOVs", new object[] { sensortypes[SensorTypeCombo.SelectedIndex].SensorTypeNumber, RangeCombo.SelectedIndex });
                 FOVCombo.Items.Clear();
                 foreach (RalsaRo.PelbemexFieldOfView sff in sensorFOVs)
                 {

@@ -40,8 +40,6 @@ namespace PelbeDex
             
             // The layout assumes a fixed 640x480 client area.
             ClientSize = new Size(640, 480);
-            int screen_width = Size.Width;
-            int screen_height = Size.Height;
             
             listView1.Items.Clear();
             // While this is false, only the models the OEM flags allow are listed. The entries
