@@ -200,9 +200,9 @@ namespace RalsaRo
             byte function = _rx[1];
             if ((function & 0x80) != 0)
                 return 5;
-            if (function == 0x03)
+            if (function == (byte)Interface_Commands.MB_RD)
                 return (_rx_count < 3) ? 0 : 5 + _rx[2];
-            if (function == 0x06 || function == 0x10)
+            if (function == (byte)Interface_Commands.MB_WR || function == (byte)Interface_Commands.MB_MW)
                 return 8;
             return -1;
         }
