@@ -18,7 +18,7 @@ namespace PelbeDex
 			InitializeComponent();
 		}
 
-		private void UserControl1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+		private void Line_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			System.Drawing.Pen Pen;
 
@@ -58,7 +58,7 @@ namespace PelbeDex
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 			this.Name = "Line";
-			this.Paint += new System.Windows.Forms.PaintEventHandler(UserControl1_Paint);
+			this.Paint += new System.Windows.Forms.PaintEventHandler(Line_Paint);
 			this.ResumeLayout(false);
 
 		}

@@ -10,8 +10,8 @@ namespace PelbeDex
         /// Required designer variable.
         /// </summary>
         private IContainer components = null;
-        private PictureBox pictureBox1;
-        private Label label6;
+        private PictureBox PageLogo;
+        private Label PageLabel1;
         private ListView listView1;
         private BitmapButton ExitButton;
         private BitmapButton ApplyButton;
@@ -44,8 +44,8 @@ namespace PelbeDex
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SensorList));
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.label6 = new System.Windows.Forms.Label();
+            this.PageLogo = new System.Windows.Forms.PictureBox();
+            this.PageLabel1 = new System.Windows.Forms.Label();
             this.listView1 = new System.Windows.Forms.ListView();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.SlaveAddressText = new System.Windows.Forms.TextBox();
@@ -54,29 +54,29 @@ namespace PelbeDex
             this.SlaveAddressWindow = new PelbeDex.BorderWindow();
             this.ExitButton = new PelbeDex.BitmapButton();
             this.ApplyButton = new PelbeDex.BitmapButton();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PageLogo)).BeginInit();
             this.SuspendLayout();
             // 
-            // pictureBox1
+            // PageLogo
             // 
-            this.pictureBox1.Image = global::PelbeDex.Properties.Resources.b152_search;
-            this.pictureBox1.Location = new System.Drawing.Point(10, 10);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(76, 76);
-            this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-            this.pictureBox1.TabIndex = 40;
-            this.pictureBox1.TabStop = false;
+            this.PageLogo.Image = global::PelbeDex.Properties.Resources.b152_search;
+            this.PageLogo.Location = new System.Drawing.Point(10, 10);
+            this.PageLogo.Name = "PageLogo";
+            this.PageLogo.Size = new System.Drawing.Size(76, 76);
+            this.PageLogo.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.PageLogo.TabIndex = 40;
+            this.PageLogo.TabStop = false;
             // 
-            // label6
+            // PageLabel1
             // 
-            this.label6.AutoSize = true;
-            this.label6.Font = new System.Drawing.Font("Arial", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label6.ForeColor = System.Drawing.Color.White;
-            this.label6.Location = new System.Drawing.Point(110, 10);
-            this.label6.Name = "label6";
-            this.label6.Size = new System.Drawing.Size(117, 24);
-            this.label6.TabIndex = 41;
-            this.label6.Text = "Sensor List";
+            this.PageLabel1.AutoSize = true;
+            this.PageLabel1.Font = new System.Drawing.Font("Arial", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.PageLabel1.ForeColor = System.Drawing.Color.White;
+            this.PageLabel1.Location = new System.Drawing.Point(110, 10);
+            this.PageLabel1.Name = "PageLabel1";
+            this.PageLabel1.Size = new System.Drawing.Size(117, 24);
+            this.PageLabel1.TabIndex = 41;
+            this.PageLabel1.Text = "Sensor List";
             // 
             // listView1
             // 
@@ -184,13 +184,13 @@ namespace PelbeDex
             this.Controls.Add(this.ExitButton);
             this.Controls.Add(this.ApplyButton);
             this.Controls.Add(this.listView1);
-            this.Controls.Add(this.label6);
-            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.PageLabel1);
+            this.Controls.Add(this.PageLogo);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Name = "SensorList";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "..";
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.PageLogo)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
